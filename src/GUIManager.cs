@@ -18,7 +18,7 @@ public class GUIManager : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		GameManager.CurrentGameState = GameStates.StartGame;
+		GameManager.CurrentGameState = GameStates.MainMenu;
 		previousGameState = GameStates.StartGame;
 	}
 	

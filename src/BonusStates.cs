@@ -1,0 +1,7 @@
+public enum BonusStates
+{
+	Falling,
+	OnGround,
+	ToScore,
+	OnBonus
+}

@@ -1,0 +1,8 @@
+public enum GambleState
+{
+	None,
+	Start,
+	Selecting,
+	Result,
+	End
+}

@@ -1,0 +1,9 @@
+public enum GameStates
+{
+	StartGame,
+	MainMenu,
+	GamePlay,
+	Pause,
+	Gamble,
+	Window
+}

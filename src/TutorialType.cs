@@ -1,0 +1,8 @@
+public enum TutorialType
+{
+	Accelerometr,
+	Sliding,
+	Shop,
+	NextPage,
+	RemoveBonus
+}
