@@ -48,6 +48,15 @@ public class Game
 		return this;
 	}
 
+	/// <summary>
+	/// No box activates from now on, so a test of something else is not cut short by a death.
+	/// </summary>
+	public Game Calm()
+	{
+		GameManager.ActivationTime = 1000;
+		return this;
+	}
+
 	public void Run(params string[] lines)
 	{
 		foreach (var line in lines) Program.Run(line);
@@ -103,7 +112,7 @@ public class Game
 	public Bonus Landed(int id)
 	{
 		var bonus = Drop(id, new Vector3(0, 1, 3));
-		Run("wait 2");
+		Run("wait 1");
 		return bonus;
 	}
 
