@@ -116,6 +116,16 @@ public class Game
 		return bonus;
 	}
 
+	/// <summary>
+	/// Drops a power-up in front of the player, lets it land and taps it.
+	/// </summary>
+	public Bonus PickUp(int id)
+	{
+		var bonus = Landed(id);
+		Tap(bonus.transform.position);
+		return bonus;
+	}
+
 	public int Count(string line)
 	{
 		return Printed.ToString().Split('\n').Count(l => l.TrimEnd() == line);
