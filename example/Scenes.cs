@@ -208,7 +208,7 @@ public static class Scenes
 		shop.nextPageButton = Button("NextPageButton", go, go, "OnNextPageButton");
 		shop.prevPageButton = Button("PrevPageButton", go, go, "OnPrevPageButton");
 		shop.playText = Label("PlayText", go, "Tap PLAY to try your luck!", false).gameObject;
-		shop.ItemsHolder = Make("ShopBackground", go);
+		shop.ItemsHolder = Make("ItemsBackground", go);
 		var background = shop.ItemsHolder.AddComponent<UIButtonMessage>();
 		background.target = go;
 		background.functionName = "OnBackgroundClick";

@@ -353,7 +353,7 @@ public class ShopPanel : MonoBehaviour
 		
 		GameManager.SaveGame();
 		
-		UpdateBuyButton(currentItem.Type);
+		UpdateShop(currentItem.Type);
 	}
 	
 	private string GetPercentString(BonusType type)

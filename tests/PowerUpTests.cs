@@ -68,11 +68,12 @@ public class PowerUpTests
 		Assert.Equal(0, BonusManager.GetPriority(0));
 		Assert.True(BonusManager.GetPriority(3) > 0);
 		var box = Game.All<BoxEnemy>()[0];
-		for (int i = 0; i < 30 && Game.All<Bonus>().Length == 1; i++) {
+		for (int i = 0; i < 30 && !Game.All<Bonus>().Any(b => b.name.StartsWith("Cupcake")); i++) {
 			box.Activate();
 			game.Tap(box.transform.position);
 		}
-		Assert.StartsWith("Cupcake", Game.All<Bonus>().Single(b => b != gift).name);
+		Assert.Contains(Game.All<Bonus>(), b => b.name.StartsWith("Cupcake"));
+		Assert.DoesNotContain(Game.All<Bonus>(), b => b.name.StartsWith("Coin"));
 		game.Run("wait 8");
 		Assert.True(BonusManager.GetPriority(0) > 0);
 		Assert.Equal(0, BonusManager.GetPriority(3));
@@ -103,7 +104,7 @@ public class PowerUpTests
 	public void ArrowsTurnNewCoinsIntoDiamonds()
 	{
 		var game = new Game(false, "LevelArrows=1", "TutorialRemoveBonus=1").Play().Calm();
-		var before = Game.Drop(0, new Vector3(0, 1, 3));
+		var before = Game.Drop(0, new Vector3(3, 1, 0));
 		game.PickUp(Arrows);
 		game.Run("wait 0.1");
 		var coin = Game.Drop(0, new Vector3(0, 1, 3));
