@@ -37,7 +37,7 @@ public class CameraControl : MonoBehaviour
 			pressed = true;
 			pressPosition = Input.mousePosition;
 		}
-		else if(pressed && !GameManager.AccelerometrOn)
+		else if(pressed && Input.GetMouseButton(0) && !GameManager.AccelerometrOn)
 		{
 			// Sliding drags the view: moving right turns the player left.
 			yaw -= (Input.mousePosition.x - lastPosition.x) * SlideSpeed;

@@ -344,7 +344,6 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Transform transform;
-		public float distance;
 	}
 
 	public static class Physics
@@ -368,7 +367,7 @@ namespace UnityEngine
 				if (!Slab(lo.x, ld.x, half.x, ref near, ref far) || !Slab(lo.y, ld.y, half.y, ref near, ref far) || !Slab(lo.z, ld.z, half.z, ref near, ref far)) continue;
 				best = near;
 				found = true;
-				hitInfo = new RaycastHit { point = origin + d * near, transform = o.transform, distance = near };
+				hitInfo = new RaycastHit { point = origin + d * near, transform = o.transform };
 			}
 			return found;
 		}
