@@ -32,6 +32,8 @@ public class MenuTests
 		Assert.Equal("(mouse only)", Game.Text("InputInfo"));
 		game.Run("send InputButton OnClick");
 		Assert.Equal("(keyboard + mouse)", Game.Text("InputInfo"));
+		game.Run("send StartButton OnClick", "send AccelerometrNext OnClick", "send AccelerometrNext OnClick", "tilt -0.5", "wait 1");
+		Assert.Equal(300, Camera.main.transform.eulerAngles.y, 0);
 	}
 
 	[Fact]

@@ -123,7 +123,7 @@ public class RunTests
 	{
 		var game = new Game(true, "Coins=4").Play();
 		for (int i = 0; i < 1000 && !GameManager.Death; i++) Host.Step();
-		Assert.True(Game.All<BoxEnemy>().Any(b => b.transform.position.magnitude < SceneControl.DEATH_DISTANCE));
+		Assert.Contains(Game.All<BoxEnemy>(), b => b.transform.position.magnitude < SceneControl.DEATH_DISTANCE);
 		int seconds = (int)GameManager.GameTime;
 		Assert.Contains("page call kongregate.stats.submit(BestTime, " + seconds + ")", game.Printed.ToString());
 		Assert.NotEqual(string.Empty, Game.Text("DeathLabel"));
