@@ -99,6 +99,7 @@ public class MenuTests
 		Assert.Contains("sprite SoundOff", second);
 		Assert.Contains("sound background (muted)", second);
 		Assert.Matches("Coins=[1-9]", File.ReadAllText(Path.Combine(folder, "PlayerPrefs.txt")));
+		Directory.Delete(folder, true);
 	}
 
 	static string Example(string folder, string input)
