@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The game's shared state. Awake starts a new run and loads the saved progress.
+/// The game's shared state. Awake starts a new run; the saved progress is loaded at the first
+/// load of the game scene and kept in the static fields from then on.
 /// </summary>
 public class GameManager : MonoBehaviour
 {
@@ -39,6 +40,8 @@ public class GameManager : MonoBehaviour
 	public static bool MusicOn;
 	public static bool SoundOn;
 
+	private static bool isLoaded;
+
 	void Awake()
 	{
 		GameTime = 0;
@@ -65,11 +68,15 @@ public class GameManager : MonoBehaviour
 		HitTimer = 0.5f;
 		BonusScale = 0.5f;
 
-		LoadGame();
+		if (!isLoaded)
+		{
+			LoadGame();
+		}
 	}
 
-	static void LoadGame()
+	public static void LoadGame()
 	{
+		isLoaded = true;
 		Coins = PlayerPrefs.GetInt("Coins", 0);
 		foreach(BonusType type in Enum.GetValues(typeof(BonusType)))
 		{

@@ -15,7 +15,7 @@ public class Game
 	public readonly StringWriter Printed = new StringWriter();
 
 	/// <summary>
-	/// saved: "Key=value" entries put in PlayerPrefs before the game scene loads.
+	/// saved: "Key=value" entries put in PlayerPrefs, which the game then loads as its saved progress.
 	/// </summary>
 	public Game(bool web = false, params string[] saved)
 	{
@@ -27,6 +27,7 @@ public class Game
 			var pair = entry.Split('=');
 			PlayerPrefs.SetInt(pair[0], int.Parse(pair[1]));
 		}
+		GameManager.LoadGame();
 		Scenes.Register();
 	}
 

@@ -90,6 +90,9 @@ public class ShopTests
 		Assert.False(Game.Visible("GamblePanel"));
 		Assert.Equal(GameStates.Pause, GameManager.CurrentGameState);
 		Assert.True(Game.Visible("GambleButton"));
+		string score = Game.Text("ScoreLabel");
+		game.Run("send MenuButton OnClick", "wait 0.1", "send StartButton OnClick");
+		Assert.Equal(score, Game.Text("ScoreLabel"));
 	}
 
 	[Fact]
