@@ -198,7 +198,7 @@ public class BonusManager : MonoBehaviour
 	public static void UpdateBonusLevels()
 	{
 		// Gift grows at 0.375 per level with a floor of 1 once bought, e.g. level 1 gives 1, level
-		// 4 gives 1.5 truncated to 1.
+		// 4 gives 1.5.
 		float level = LevelManager.GetLevel(BonusType.Gift) * 0.375f;
 		level = level > 0 ? Mathf.Max(level, 1) : level;
 
@@ -207,7 +207,7 @@ public class BonusManager : MonoBehaviour
 		ChangePriority(instance.MagnetID, 
 		               GetBonusPriority(instance.MagnetBasePriority, LevelManager.GetLevel(BonusType.Magnet)));
 		ChangePriority(instance.GiftID, 
-		               GetBonusPriority(instance.GiftBasePriority, (int)level));
+		               GetBonusPriority(instance.GiftBasePriority, level));
 		ChangePriority(instance.SnowID, 
 		               GetBonusPriority(instance.SnowBasePriority, LevelManager.GetLevel(BonusType.Snow)));
 		ChangePriority(instance.ArrowsID, 

@@ -44,9 +44,9 @@ public class DeathPanel : MonoBehaviour {
             deathTimer += Time.deltaTime;
             labelTimer = Mathf.Min(labelTimer + Time.deltaTime, LabelMax);
 
-            // The ramp reaches 0.3 alpha at 0.18s and stays there. Example: at 0.1s, 0.1 * 0.5 /
-            // 0.3 = 0.167.
-            float alpha = Mathf.Min(deathTimer * MaxAlpha / DeathMax, DeathMax);
+            // The ramp reaches MaxAlpha at DeathMax seconds and stays there. Example: at 0.1s,
+            // 0.1 * 0.5 / 0.3 = 0.167.
+            float alpha = Mathf.Min(deathTimer * MaxAlpha / DeathMax, MaxAlpha);
             deathSprite.color = new Color(deathSprite.color.r, deathSprite.color.g, deathSprite.color.b, alpha);
 
             // The empty text doubles as a "done" flag, so the summary and payout run once per

@@ -125,9 +125,9 @@ public class SceneControl : MonoBehaviour
     	        // This compares the wrapper's heading with the player's facing turned 90 degrees.
     	        // Beyond ±45 degrees counts as a side.
     	        var angle = MathHelper.AngularDistance(this.transform.eulerAngles.y - 90.0f, box.parent.transform.eulerAngles.y);
-    	        // Each box in range overwrites both flags, so the last one in array order decides.
-    	        isLeftWarning = angle < -45.0f;
-    	        isRightWarning = angle > 45.0f;
+    	        // A side warns when any box in range is on that side.
+    	        isLeftWarning |= angle < -45.0f;
+    	        isRightWarning |= angle > 45.0f;
 	        }
 	        
 	        // This can fire once for every box in range in the same frame.

@@ -116,6 +116,11 @@ public class RunTests
 		game.Run("wait 0.1");
 		Assert.True(Game.Visible("LeftWarning"));
 		Assert.False(Game.Visible("RightWarning"));
+		// A later box in range ahead leaves the side's warning on.
+		game.Calm();
+		Game.All<BoxEnemy>().Last(b => b.transform.position.z < -9.9f).transform.position = new Vector3(0, 0, -3);
+		game.Run("wait 0.1");
+		Assert.True(Game.Visible("LeftWarning"));
 	}
 
 	[Fact]
