@@ -86,7 +86,6 @@ public static class LevelManager
 
 	public static int GetGamblePrice()
 	{
-		LastGamblePrice = GAMBLE_PRICE;
 		return LastGamblePrice;
 	}
 }

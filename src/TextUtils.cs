@@ -1,5 +1,3 @@
-using UnityEngine;
-
 public static class TextUtils
 {
 	private static string[] deathTexts = { "Boxed !", "Ouch ! That was a box.", "Flat as a pancake !", "The boxes win this time." };

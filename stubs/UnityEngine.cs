@@ -383,7 +383,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	/// <summary>
 	/// Input as the host feeds it: the mouse (button 0), keys pressed this frame, the accelerometer

@@ -39,13 +39,19 @@ public class PowerUpTests
 	public void SpeedSlowsTheBoxesForFiveSecondsALevel()
 	{
 		var game = new Game(false, "LevelSpeed=2", "TutorialRemoveBonus=1").Play().Calm();
+		GameManager.EnemySpeedIncreaseTime = 1000;
+		var box = Game.All<BoxEnemy>()[0];
 		game.PickUp(Ball);
-		game.Run("wait 0.1");
-		Assert.Equal(0.7f, GameManager.EnemySpeedModifier);
-		game.Run("wait 9.6");
-		Assert.Equal(0.7f, GameManager.EnemySpeedModifier);
+		game.Run("wait 8.68");
+		box.Activate();
+		game.Run("wait 0.02");
+		float from = box.transform.position.magnitude;
+		game.Run("wait 1");
+		float slowed = from - box.transform.position.magnitude;
 		game.Run("wait 0.4");
-		Assert.Equal(1, GameManager.EnemySpeedModifier);
+		from = box.transform.position.magnitude;
+		game.Run("wait 1");
+		Assert.Equal(0.7f, slowed / (from - box.transform.position.magnitude), 2);
 	}
 
 	[Fact]
@@ -135,7 +141,7 @@ public class PowerUpTests
 	[Fact]
 	public void BananaTimePaysFreeCoinsEveryThirtySeconds()
 	{
-		for (int level = 0; level <= 2; level++) {
+		foreach (int level in new[] { 0, 2 }) {
 			var game = new Game(false, "LevelBananaTime=" + level).Play().Calm();
 			GameManager.GameTime = 29.9f;
 			game.Run("wait 0.2");

@@ -30,7 +30,8 @@ public class RunTests
 		Assert.True(boxes[0].isActive);
 		Assert.Equal(1, boxes.Count(b => b.isActive));
 		game.Run("wait 1");
-		Assert.True(boxes[0].transform.position.magnitude < 9.1f);
+		float none = boxes[0].transform.position.magnitude;
+		Assert.True(none < 9.1f);
 
 		GameManager.EnemySpeedIncreaseTime = 1;
 		GameManager.EnemySpeed = 4.1f;
@@ -39,6 +40,10 @@ public class RunTests
 		Assert.Equal(4, GameManager.EnemySpeed);
 		Assert.Equal(0.7f, GameManager.ActivationTime);
 		Assert.Equal(1, GameManager.EnemySpeedIncreaseTime);
+
+		// The same time with Snail bought brings the first box less far.
+		new Game(false, "LevelSnail=1").Play().Run("wait 1.32");
+		Assert.True(Game.All<BoxEnemy>()[0].transform.position.magnitude > none);
 	}
 
 	[Fact]

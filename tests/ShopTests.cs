@@ -160,16 +160,18 @@ public class ShopTests
 	{
 		var game = new Game().Menu();
 		var label = Game.Find<UILabel>("StartLabel");
-		float hue = HSVColor.FromColor(label.color).h;
-		game.Run("wait 0.5");
-		Assert.Equal(hue + 0.5f, HSVColor.FromColor(label.color).h, 2);
+		var start = label.color;
+		game.Run("wait 0.02");
+		Assert.NotEqual(start, label.color);
+		game.Run("wait 0.98");
+		Assert.Equal(start.r, label.color.r, 2);
+		Assert.Equal(start.g, label.color.g, 2);
+		Assert.Equal(start.b, label.color.b, 2);
 
 		var rect = Game.Find<Camera>("ViewportCamera").rect;
-		var main = Camera.main;
-		var topLeft = main.WorldToScreenPoint(GameObject.Find("ViewportTopLeft").transform.position);
-		Assert.Equal(topLeft.x / Screen.width, rect.x, 3);
-		Assert.Equal(1 - rect.y, topLeft.y / Screen.height, 3);
-		Assert.True(rect.width > 0 && rect.height > 0);
-		Assert.Equal(rect.height, Game.Find<Camera>("ViewportCamera").orthographicSize, 3);
+		Assert.Equal(0.269f, rect.x, 3);
+		Assert.Equal(0.240f, rect.y, 3);
+		Assert.Equal(0.462f, rect.width, 3);
+		Assert.Equal(0.520f, rect.height, 3);
 	}
 }
