@@ -45,7 +45,6 @@ public class GameManager : MonoBehaviour
 	void Awake()
 	{
 		GameTime = 0;
-		GameCoins = 0;
 		Death = false;
 		IsArrows = false;
 		IsFist = false;
@@ -68,7 +67,7 @@ public class GameManager : MonoBehaviour
 		HitTimer = 0.5f;
 		BonusScale = 0.5f;
 
-		if (!isLoaded)
+		if(!isLoaded)
 		{
 			LoadGame();
 		}
