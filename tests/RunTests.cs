@@ -111,8 +111,10 @@ public class RunTests
 	[Fact]
 	public void ANearBoxLightsTheWarningOnItsSide()
 	{
+		// Box 0 comes at 0.3 s, and no box after it.
 		var game = new Game().Play();
-		game.Run("wait 5");
+		game.Run("wait 0.5");
+		game.Calm().Run("wait 4.5");
 		Assert.False(Game.Visible("RightWarning"));
 		game.Run("wait 1");
 		Assert.True(Game.Visible("RightWarning"));
@@ -122,7 +124,6 @@ public class RunTests
 		Assert.True(Game.Visible("LeftWarning"));
 		Assert.False(Game.Visible("RightWarning"));
 		// A later box in range ahead leaves the side's warning on.
-		game.Calm();
 		Game.All<BoxEnemy>().Last(b => b.transform.position.z < -9.9f).transform.position = new Vector3(0, 0, -3);
 		game.Run("wait 0.1");
 		Assert.True(Game.Visible("LeftWarning"));
