@@ -268,9 +268,10 @@ public class BonusManager : MonoBehaviour
 	{
 		GameManager.IsFist = false;
 		
-		if(instance.activeBonuses.Count > 0)
+		var fist = instance.activeBonuses.Find(o => o is Fist);
+		if(fist != null)
 		{
-			RemoveBonus(instance.activeBonuses[0]);
+			RemoveBonus(fist);
 		}
 	}
 	

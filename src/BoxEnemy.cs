@@ -169,6 +169,8 @@ public class BoxEnemy : MonoBehaviour
 	        if(!isSpining) { GameManager.SpiningCount++;}
 	        
 	        isSpining = true;
+	        // A copy of its own, so the other boxes keep their colour.
+	        normalMaterial = new Material(normalMaterial);
 	        normalMaterial.color = SpiningColor;
 	        normalColor = SpiningColor;
 	        BonusManager.SpawnPants(this.gameObject);

@@ -17,7 +17,7 @@ public class InputControl : MonoBehaviour
 		
 		// Only hits within 15 units count. An object carrying both a box and a bonus reacts as
 		// both.
-		if (Physics.Raycast(mousePosition, s, out hit, 15.0f))
+		if (Physics.Raycast(mousePosition, s - mousePosition, out hit, 15.0f))
 		{
 			hitPosition = hit.point;
 			var box = hit.transform.gameObject.GetComponent<BoxEnemy>();

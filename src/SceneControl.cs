@@ -85,7 +85,7 @@ public class SceneControl : MonoBehaviour
 		    // The first activation always picks box 0. Later ones pick a random box.
 		    var num = firstActive ? 0 : UnityEngine.Random.value * Boxes.Length;
 		    firstActive = false;
-			Boxes[(int)num].Activate();
+			Boxes[(int)num % Boxes.Length].Activate();
 		}
 		
 		increaseTimer += Time.deltaTime;

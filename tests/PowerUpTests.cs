@@ -124,10 +124,12 @@ public class PowerUpTests
 	public void FistSpinsTheNextBoxAndEveryBoxSpinningBringsPantiesTime()
 	{
 		var game = new Game(false, "LevelFist=1", "TutorialRemoveBonus=1").Play().Calm();
+		var boxes = Game.All<BoxEnemy>();
+		var colour = boxes[5].renderer.material.color;
+		game.Tap(boxes[5].transform.position);
 		game.PickUp(Fist);
 		game.Run("wait 0.1");
 		Assert.Equal("1 x", Game.Text("BonusTimerLabel"));
-		var boxes = Game.All<BoxEnemy>();
 		GameManager.SpiningCount = boxes.Length - 1;
 		game.Tap(boxes[3].transform.position);
 		Assert.False(GameManager.IsFist);
@@ -136,6 +138,9 @@ public class PowerUpTests
 		Assert.Equal(2, GameManager.EnemySpeed);
 		Assert.All(boxes, b => Assert.True(b.isActive));
 		Assert.Equal(1 + 2 * boxes.Length, Game.All<Bonus>().Count(b => b.name.StartsWith("Pants")));
+		// Only the fist's box turns grey: a box hit before it gets its own colour back.
+		game.Calm().Run("wait 0.4");
+		Assert.Equal(colour, boxes[5].renderer.material.color);
 	}
 
 	[Fact]
