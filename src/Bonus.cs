@@ -10,10 +10,7 @@ public class Bonus : MonoBehaviour
 	public float GroundLifeTime = 5f; //How long the bonus will be on ground.
 	public float BonusLifeTime = 5f; //How long will effect last such as freeze enemies or something like that.
 
-	/// <summary>
-	/// State 0 is the falling state handled by FallControl in Update.
-	/// </summary>
-	protected BonusStates currentState = 0; //Phisics controller (falling, on ground, flying to score, activated).
+	protected BonusStates currentState = BonusStates.Falling; //Phisics controller (falling, on ground, flying to score, activated).
 	public BonusType BonusType;
 	public bool OneUse;
 	public int CoinValue = 1; 
@@ -67,7 +64,7 @@ public class Bonus : MonoBehaviour
 		// All motion and timers pause outside gameplay.
 		if(GameManager.CurrentGameState != GameStates.GamePlay) return;
 
-		if(currentState == 0)
+		if(currentState == BonusStates.Falling)
 		{
 			FallControl();
 		}
@@ -112,8 +109,8 @@ public class Bonus : MonoBehaviour
 	}
 	void GroundControl () //Scale loop control.
 	{
-		float x = Mathf.Sin(timer * 1 + offset) * 0.12f + 0.2f; //Mathf.Sin * amplitude + offset
-		Vector3 targetPos = new Vector3(transform.position.x, x + MINIMAL_Y, transform.position.z);
+		float height = Mathf.Sin(timer * 1 + offset) * 0.12f + 0.2f; //Mathf.Sin * amplitude + offset
+		Vector3 targetPos = new Vector3(transform.position.x, height + MINIMAL_Y, transform.position.z);
 		transform.position = Vector3.Lerp(transform.position, targetPos, Time.deltaTime * 1);
 		timer += Time.deltaTime * FloatSpeed; //Looping parameter increment.
 
@@ -122,8 +119,8 @@ public class Bonus : MonoBehaviour
 		// During the last animationLength seconds the scale shrinks linearly to zero.
 		if(GroundLifeTime <= animationLength) //Animation played if it's the and of lifetime.
 		{
-			float sinus = GroundLifeTime * oneAnimationLength * startScale;
-			transform.localScale = new Vector3(sinus, sinus, sinus);
+			float scale = GroundLifeTime * oneAnimationLength * startScale;
+			transform.localScale = new Vector3(scale, scale, scale);
 		}
 
 		if(GroundLifeTime <= 0) //Removing the bonus when lifetime is over.
