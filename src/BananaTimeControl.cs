@@ -43,8 +43,7 @@ public class BananaTimeControl : MonoBehaviour
 
         for(var i = 0; i < count; i++)
         {
-            var offset = Vector3.zero;
-            var go = (GameObject)Instantiate(prefab, spawnPoint.transform.position + offset, Quaternion.identity);
+            Instantiate(prefab, spawnPoint.transform.position, Quaternion.identity);
         }
     }
 }

@@ -125,7 +125,7 @@ public class BonusManager : MonoBehaviour
 		{
 			pantsIndex = 0;
 		}
-		var go = (GameObject)Instantiate(instance.Prefabs[instance.PantsIDs[pantsIndex]], targetObject.transform.position + new Vector3(0f, 1f, 0f), Quaternion.identity);
+		Instantiate(instance.Prefabs[instance.PantsIDs[pantsIndex]], targetObject.transform.position + new Vector3(0f, 1f, 0f), Quaternion.identity);
 	}
 	
 	public static void SpawnBonus(GameObject targetObject)
@@ -140,7 +140,7 @@ public class BonusManager : MonoBehaviour
 			    item.Prefab != null &&
 			    item.TopBound - item.LowBound > 0.0f)
 			{
-				var go = (GameObject)Instantiate(item.Prefab, targetObject.transform.position + new Vector3(0f, 1f, 0f), Quaternion.identity);
+				Instantiate(item.Prefab, targetObject.transform.position + new Vector3(0f, 1f, 0f), Quaternion.identity);
 			}
 		}
 	}
