@@ -101,7 +101,7 @@ public class GamblePanel : MonoBehaviour {
     private void GetNew() {
         // Random.value can return 1.0, which would give index 10, so Colors needs at least 11
         // entries.
-        var value = (int)(UnityEngine.Random.value * 10);
+        var value = (int)(UnityEngine.Random.value * COUNT);
         back.color = Colors[value];
         label.text = GetPrice(LevelManager.LastGamblePrice) + "$";
     }
@@ -123,12 +123,12 @@ public class GamblePanel : MonoBehaviour {
             plus *= 2;
         }
 
-        float sign = UnityEngine.Mathf.Sign(coef);
+        float sign = Mathf.Sign(coef);
 
         // Sign is +1 when coef is 0, and at that point the exp term is 0 anyway. Example: initial
         // 50, coef 1.6 gives plus 100, and 50 + (1 - e^-2.56)*100 ≈ 142.3, which rounds down to
         // 140.
-        float price = UnityEngine.Mathf.Max(initial + sign * (1 - UnityEngine.Mathf.Exp(-coef * coef)) * plus, 0);
+        float price = Mathf.Max(initial + sign * (1 - Mathf.Exp(-coef * coef)) * plus, 0);
 
         // Prices over 100 round down to tens, and prices over 1000 round down to hundreds.
         if (price > 100) {
