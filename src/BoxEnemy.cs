@@ -152,8 +152,8 @@ public class BoxEnemy : MonoBehaviour
 	private Vector3 ShadowScale(float x)
 	{
 	    // The scale is 0.475 at both ends of the jump and 0.3 at its peak.
-	    var o = ShadowSize - ShadowChange + Mathf.Abs(x - 0.5f) * ShadowChange;
-	    return new Vector3(o, o, o);
+	    var scale = ShadowSize - ShadowChange + Mathf.Abs(x - 0.5f) * ShadowChange;
+	    return new Vector3(scale, scale, scale);
 	}
 	
 	public void OnHit()

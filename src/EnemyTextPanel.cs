@@ -13,10 +13,10 @@ public class EnemyTextPanel : MonoBehaviour {
 	}
 
     public static void Show(Vector3 position, string text, float timer = 1) {
-        var o = (GameObject)Instantiate(instance.TextLabelPrefab, position , Quaternion.identity);
-        o.GetComponent<EnemyText>().Set(text, timer);
+        var textObject = (GameObject)Instantiate(instance.TextLabelPrefab, position , Quaternion.identity);
+        textObject.GetComponent<EnemyText>().Set(text, timer);
         // Layer 9 is set on the root object only, not on its children.
-        o.layer = 9;
-        o.transform.parent = instance.transform;
+        textObject.layer = 9;
+        textObject.transform.parent = instance.transform;
     }
 }

@@ -12,12 +12,12 @@ public class InputControl : MonoBehaviour
     public void Click()
 	{
 		mousePosition = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0.1f));
-		Vector3 s = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 50.0f));
+		Vector3 farPoint = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 50.0f));
 		RaycastHit hit;
 		
 		// Only hits within 15 units count. An object carrying both a box and a bonus reacts as
 		// both.
-		if (Physics.Raycast(mousePosition, s - mousePosition, out hit, 15.0f))
+		if (Physics.Raycast(mousePosition, farPoint - mousePosition, out hit, 15.0f))
 		{
 			hitPosition = hit.point;
 			var box = hit.transform.gameObject.GetComponent<BoxEnemy>();

@@ -83,9 +83,9 @@ public class SceneControl : MonoBehaviour
 		{
 			activationTimer = 0;
 		    // The first activation always picks box 0. Later ones pick a random box.
-		    var num = firstActive ? 0 : UnityEngine.Random.value * Boxes.Length;
+		    var index = firstActive ? 0 : UnityEngine.Random.value * Boxes.Length;
 		    firstActive = false;
-			Boxes[(int)num % Boxes.Length].Activate();
+			Boxes[(int)index % Boxes.Length].Activate();
 		}
 		
 		increaseTimer += Time.deltaTime;

@@ -469,7 +469,7 @@ public class ShopPanel : MonoBehaviour
 	{
 		if(GameManager.CurrentGameState != GameStates.Pause) return;
 
-		int cp = currentPage;
+		int previousPage = currentPage;
 
 		for(int i = ITEMS_ON_PAGE * currentPage; i < Mathf.Min(ShopItems.Length, ITEMS_ON_PAGE * (currentPage + 1)); i++)
 		{
@@ -496,7 +496,7 @@ public class ShopPanel : MonoBehaviour
 		
 		// Selection is cleared only when the page actually changed, so a click at the last page
 		// keeps it.
-		if(currentPage != cp)
+		if(currentPage != previousPage)
 		{
 			ClearShop();
 		}
@@ -508,7 +508,7 @@ public class ShopPanel : MonoBehaviour
 	{
 		if(GameManager.CurrentGameState != GameStates.Pause) return;
 
-		int cp = currentPage;
+		int previousPage = currentPage;
 
 		for(int i = ITEMS_ON_PAGE * currentPage; i < Mathf.Min(ShopItems.Length, ITEMS_ON_PAGE * (currentPage + 1)); i++)
 		{
@@ -531,7 +531,7 @@ public class ShopPanel : MonoBehaviour
 			}
 		}
 
-		if(currentPage != cp)
+		if(currentPage != previousPage)
 		{
 			ClearShop();
 		}
